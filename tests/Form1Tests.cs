@@ -3,6 +3,9 @@ using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
+// 窗口加载时的更新检查不能撞上 SetNetPointTests 的代理
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace ADGoMaster.Tests
 {
     public class Form1Tests
