@@ -54,8 +54,8 @@ namespace ADGoMaster
 
                                 using (WebClient client = new WebClient())
                                 {
-                                    client.DownloadFileAsync(new Uri(realurl), _form1.path_abs_res + "\\tempexe");
                                     client.DownloadFileCompleted += new System.ComponentModel.AsyncCompletedEventHandler(_form1.client_DownloadFileCompleted1);
+                                    client.DownloadFileAsync(new Uri(realurl), _form1.path_abs_res + "\\tempexe");
                                 }
 
                             }
@@ -66,8 +66,8 @@ namespace ADGoMaster
                             //启动线程下载可执行文件
                             using (WebClient client = new WebClient())
                             {
-                                client.DownloadFileAsync(new Uri(realurl), _form1.path_abs_res + "\\tempexe");
                                 client.DownloadFileCompleted += new System.ComponentModel.AsyncCompletedEventHandler(_form1.client_DownloadFileCompleted1);
+                                client.DownloadFileAsync(new Uri(realurl), _form1.path_abs_res + "\\tempexe");
                             }
                         }
                        
