@@ -2,7 +2,6 @@ using System;
 using Newtonsoft.Json.Linq;
 using System.Net;
 using System.Diagnostics;
-using System.Web;
 
 namespace ADGoMaster
 {
