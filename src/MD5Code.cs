@@ -36,8 +36,8 @@ namespace ADGoMaster
             int i = 0;
             while (i < array.Length)
             {
-                byte b = (byte)((int)array[i] & 255);
-                byte b2 = (byte)((int)array[i] >> 8);
+                byte b = (byte)(array[i] & 255);
+                byte b2 = (byte)(array[i] >> 8);
                 byte lowPart = (byte)(b ^ num++);
                 byte highPart = (byte)(b2 ^ num++);
                 b2 = lowPart;
@@ -53,10 +53,10 @@ namespace ADGoMaster
             int num = 2031709749 + step;
             for (int i = 0; i < array.Length; i++)
             {
-                byte b = (byte)((int)array[i] & 255);
-                byte b2 = (byte)((int)array[i] >> 8);
-                byte highPart = (byte)((int)b2 ^ num++);
-                byte lowPart = (byte)((int)b ^ num++);
+                byte b = (byte)(array[i] & 255);
+                byte b2 = (byte)(array[i] >> 8);
+                byte highPart = (byte)(b2 ^ num++);
+                byte lowPart = (byte)(b ^ num++);
                 b2 = lowPart;
                 b = highPart;
                 array[i] = (char)(b2 << 8 | b);
