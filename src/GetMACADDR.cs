@@ -14,7 +14,7 @@ namespace ADGoMaster
                 ManagementObjectCollection moc = mc.GetInstances();
                 foreach (ManagementObject mo in moc)
                 {
-                    if ((bool)mo["IPEnabled"] == true)
+                    if ((bool)mo["IPEnabled"])
                     {
                         netnum += mo["MacAddress"].ToString() + " ";
                         break;
